@@ -1,0 +1,26 @@
+using UnityEngine;
+public class BeforeLoading :MonoBehaviour  {
+
+	public bool GoToLevel;
+
+	
+	// Use this for initialization
+	void Start () {
+		
+		// After two seconds, sets GoToLevel so Update also requests the Loading scene.
+		Invoke ("func", 2.0f);
+        Application.LoadLevel("Loading");
+    }
+	
+	// Update is called once per frame
+	void Update () {
+		if (GoToLevel) {
+			Application.LoadLevel("Loading");
+		}
+	}
+	void func(){
+		
+		GoToLevel = true;
+		
+	}
+}
