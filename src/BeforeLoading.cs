@@ -7,9 +7,8 @@ public class BeforeLoading :MonoBehaviour  {
 	// Use this for initialization
 	void Start () {
 		
-		// After two seconds, sets GoToLevel so Update also requests the Loading scene.
+		// After two seconds, sets GoToLevel so Update requests the Loading scene.
 		Invoke ("func", 2.0f);
-        Application.LoadLevel("Loading");
     }
 	
 	// Update is called once per frame

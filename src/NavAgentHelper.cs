@@ -23,6 +23,7 @@ public class NavAgentHelper : MonoBehaviour {
     public AudioClip hornSound;
     public bool hornToggle;
     public float hornTimer;
+    public NavMeshAgent trainAgent;
     private float native_width = 1280;
     private float native_height = 800;
 	// Use this for initialization
@@ -75,6 +76,7 @@ public class NavAgentHelper : MonoBehaviour {
 			// the default) and is clamped at 0.
 			speed = Mathf.Max(0, speed - acceleration * 5);
 		}
+		trainAgent.speed = speed;
         if (index) {
             RenderSettings.skybox = daySkybox;
             directionalLight.GetComponent<Light>().intensity = 0.5f;

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdsManager : MonoBehaviour {
+    public static AdsManager Instance;
+	void Awake () {
+        Instance = this;
+	}
+    public void ShowAppLovin () {
+        AppLovin.ShowInterstitial();
+    }
+}
