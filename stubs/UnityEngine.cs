@@ -156,8 +156,8 @@ namespace UnityEngine
             foreach (var c in PlayerLoop.Colliders())
             {
                 var d = c.transform.position - ray.origin;
-                float along = d.Dot(ray.direction), r2 = c.radius * c.radius, off2 = d.Dot(d) - along * along;
-                if (d.Dot(d) <= r2 || along < 0 || off2 > r2) continue;
+                float along = d.Dot(ray.direction), r2 = c.radius * c.radius, dist2 = d.Dot(d), off2 = dist2 - along * along;
+                if (dist2 <= r2 || along < 0 || off2 > r2) continue;
                 float enter = along - (float)Math.Sqrt(r2 - off2);
                 if (enter < nearest) { nearest = enter; hit.collider = c; }
             }
@@ -213,14 +213,19 @@ namespace UnityEngine
                     if (d.Dot(d) >= r * r) continue;
                     now.Add((cs[a], cs[b]));
                     if (touching.Contains((cs[a], cs[b]))) continue;
-                    foreach (var m in cs[a].gameObject.components.OfType<MonoBehaviour>()) Call(m, "OnCollisionEnter", new Collision { gameObject = cs[b].gameObject });
-                    foreach (var m in cs[b].gameObject.components.OfType<MonoBehaviour>()) Call(m, "OnCollisionEnter", new Collision { gameObject = cs[a].gameObject });
+                    Collide(cs[a].gameObject, cs[b].gameObject);
+                    Collide(cs[b].gameObject, cs[a].gameObject);
                 }
             touching = now;
             foreach (var b in Behaviours(true)) Call(b, "OnGUI");
             foreach (var g in doomed) objects.RemoveAll(o => IsIn(o.transform, g.transform));
             doomed.Clear();
             if (Application.pending >= 0) Load(Application.pending);
+        }
+
+        static void Collide(GameObject self, GameObject other)
+        {
+            foreach (var m in self.components.OfType<MonoBehaviour>()) Call(m, "OnCollisionEnter", new Collision { gameObject = other });
         }
 
         static bool IsIn(Transform t, Transform root) => t != null && (t == root || IsIn(t.parent, root));
