@@ -10,7 +10,7 @@ public class Buttons : MonoBehaviour
 	void Start()
 	{
 		// camcounter must be a valid index into cams.
-		cams[camcounter].gameObject.SetActive(true);
+		cams[camcounter].SetActive(true);
 
 	}
 	
@@ -33,7 +33,7 @@ public class Buttons : MonoBehaviour
     {
 		Debug.Log("camera");
 		
-		cams[camcounter].gameObject.SetActive(false);
+		cams[camcounter].SetActive(false);
 		camcounter = camcounter + 1;
 
 		// Wraps to the first camera: with three cams, 2 becomes 3, then 0.
@@ -42,7 +42,7 @@ public class Buttons : MonoBehaviour
 			camcounter = 0;
 		}
 
-		cams[camcounter].gameObject.SetActive(true);
+		cams[camcounter].SetActive(true);
 
 
     }

@@ -20,7 +20,6 @@ namespace UnityEngine
         public bool activeSelf = true;
         public List<Component> components = new List<Component>();
         public Transform transform;
-        public GameObject gameObject => this;
         public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); PlayerLoop.objects.Add(this); }
         public void SetActive(bool value) { activeSelf = value; }
         public T AddComponent<T>() where T : Component, new()
