@@ -3,7 +3,6 @@ using UnityEngine;
 public class LoadintToMenu1 : MonoBehaviour {
 	public static bool Menu=true;
 	public static int Number;
-	float time;
 	float fMyWaitTime=2;
 
 	void Start () {
