@@ -85,7 +85,7 @@ public class NavAgentHelper : MonoBehaviour {
             directionalLight.GetComponent<Light>().intensity = 0.005f;
         }
         // Displayed MPH is speed times 3, so speed 20 shows 60 MPH.
-        speedLabel.text = "" + Mathf.RoundToInt(speed * 3) + " MPH";
+        speedLabel.text = Mathf.RoundToInt(speed * 3) + " MPH";
         
     }
     void OnGUI()
@@ -99,7 +99,6 @@ public class NavAgentHelper : MonoBehaviour {
         index = !index;
     }
     public void sliderSet(float slideVal) {
-        sliderValue = sliderNgui.value;
         sliderValue = slideVal;
     }
     public void MainMenu() {
@@ -107,7 +106,7 @@ public class NavAgentHelper : MonoBehaviour {
     }
     public void honkHorn() {
         // The horn plays at most once per 5-second cooldown, which Update counts down.
-        if (hornToggle == true){
+        if (hornToggle){
             hornAudioSource.PlayOneShot(hornSound);
             hornToggle = false;
         }
