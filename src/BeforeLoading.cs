@@ -8,7 +8,7 @@ public class BeforeLoading :MonoBehaviour  {
 	void Start () {
 		
 		// After two seconds, sets GoToLevel so Update requests the Loading scene.
-		Invoke ("func", 2.0f);
+		Invoke ("SetGoToLevel", 2.0f);
     }
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class BeforeLoading :MonoBehaviour  {
 			Application.LoadLevel("Loading");
 		}
 	}
-	void func(){
+	void SetGoToLevel(){
 		
 		GoToLevel = true;
 		
