@@ -6,9 +6,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Time.timeScale = 1;
         Application.quit = GameOverGUI.gameOver = HZInterstitialAd.available = Advertisement.ready = false;
